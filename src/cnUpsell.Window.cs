@@ -10,20 +10,21 @@ partial class cnUpsell
 
 	private void ShowWindow()
 	{
-		LayoutDialog();
+		rectUpsellButton = LayoutDialog();
 	}
 
 	private void ShowGoToTimeMachineWindow()
 	{
-		LayoutDialog();
-		rectTimeMachine = new Rect(350, DLG_HEIGHT - 70, 200, 50);
+		rectTimeMachine = LayoutDialog();
 	}
 
-	private void LayoutDialog()
+	// Returns the place of the window's own button, beside the cancel button.
+	private Rect LayoutDialog()
 	{
 		rectDlg = new Rect((Screen.width - DLG_WIDTH) / 2, OFF_SCREEN, DLG_WIDTH, DLG_HEIGHT);
 		rectCloseButton = new Rect(DLG_WIDTH - 50, 10, 40, 40);
 		rectCancelButton = new Rect(50, DLG_HEIGHT - 70, 200, 50);
+		return new Rect(350, DLG_HEIGHT - 70, 200, 50);
 	}
 
 	private void ScrollWindow()

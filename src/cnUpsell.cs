@@ -170,6 +170,8 @@ partial class cnUpsell : MonoBehaviour
                     break;
                 default:
                     bClicked = GUI.Button(rectCancelButton, TextManager.GetStr("CONTINUE PLAYING"), pSkin.GetStyle("CancelButton"));
+                    if (!bClicked && GUI.Button(rectUpsellButton, "", pSkin.GetStyle("upsell")))
+                        OnPayPage();
                     break;
             }
         }
@@ -228,8 +230,8 @@ partial class cnUpsell : MonoBehaviour
 			// bypass Resolution save so it doesn't popup a message box
 			GameFrame.bSaveResolution = false;
 
-			// The GameObject is passed so the page can call back to this object.
-			Application.ExternalCall("PayPage", gameObject);
+			// The GameObject's name is passed so the page can call back to this object.
+			Application.ExternalCall("PayPage", gameObject.name);
 		}
 
 		Screen.lockCursor = false;

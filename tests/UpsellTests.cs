@@ -33,8 +33,8 @@ public class UpsellTests
 		Assert.False(Screen.lockCursor);
 		Assert.False(cnUpsell.bDisplayUpsell);
 		Run("frame", "frame");
-		Assert.Equal("button close \"\" at 890,170 40x40\nbutton CancelButton \"CONTINUE PLAYING\" at 390,490 200x50\n",
-			Run("frame"));
+		Assert.Equal("button close \"\" at 890,170 40x40\nbutton CancelButton \"CONTINUE PLAYING\" at 390,490 200x50\n"
+			+ "button upsell \"\" at 690,490 200x50\n", Run("frame"));
 		Assert.EndsWith("event 2,1\ncnUpsell Gabage Collect\n", Run("click 400 500"));
 		Assert.Null(Program.pUpsell);
 		Assert.Null(pUpsell.backImage);
@@ -76,5 +76,20 @@ public class UpsellTests
 		Assert.DoesNotContain("event 2,1\n", sOut);
 		Assert.DoesNotContain("event", Run("popup", "help", "click 895 175"));
 		Assert.NotNull(Program.pUpsell);
+	}
+
+	[Fact]
+	public void UpsellButtonOpensThePayPageOutsideTheEditor()
+	{
+		Run("open 2", "frame", "frame");
+		string sEvents = "event 3,1\nevent 5,7\nevent 4,9\nevent 7,3\nevent 6,3\nevent 5,20\nevent 9,6\nevent 2,17\n";
+		Assert.EndsWith(sEvents + "event 9,6\npage: PayPage(Upsell)\n", Run("click 700 500"));
+		Assert.True(cnSystemMessageManager.bFocusOut);
+		Assert.True(WorldDataContainer.bSkipUpdate);
+		Assert.False(GameFrame.bSaveResolution);
+		Assert.NotNull(Program.pUpsell);
+		Application.isEditor = true;
+		Assert.EndsWith("button upsell \"\" at 690,490 200x50\n" + sEvents, Run("click 700 500"));
+		Application.isEditor = false;
 	}
 }
