@@ -148,9 +148,8 @@ partial class cnUpsell : MonoBehaviour
         GUI.DrawTexture(rectDlg, backImage, ScaleMode.ScaleToFit);
 
         GUI.BeginGroup(rectDlg);
-		bool bClicked = false;
 		// Close is drawn first; once any button reports a click the rest are skipped this frame.
-		bClicked = GUI.Button(rectCloseButton, "", pSkin.GetStyle("close"));
+		bool bClicked = GUI.Button(rectCloseButton, "", pSkin.GetStyle("close"));
 		if (!bClicked)
         {
             switch (iLevel)
